@@ -110,9 +110,7 @@ public class UIWeekUpdate : MonoBehaviourCached
 		if (!needsArrows)
 			return;
 		
-		// These are swapped compared with UIWeekResults: here down shows near the top and up shows
-		// near the bottom.
-		arrowDown.SetActive(scrollRect.verticalNormalizedPosition < 0.95f);
-		arrowUp.SetActive(scrollRect.verticalNormalizedPosition > 0.05f);
+		arrowUp.SetActive(scrollRect.verticalNormalizedPosition < 0.95f);
+		arrowDown.SetActive(scrollRect.verticalNormalizedPosition > 0.05f);
 	}
 }

@@ -1,0 +1,8 @@
+public static class CompetitionDefines
+{
+	public enum ECompetitionType
+	{
+		League,
+		Cup
+	}
+}

@@ -1,0 +1,6 @@
+public class PlayerRecords
+{
+	public int matchesPlayed;
+	public int goalsScored;
+	public int assists;
+}
