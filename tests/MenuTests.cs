@@ -8,8 +8,10 @@ public class MenuTests
 	public void StartAfterAGameShowsItsMenuAndSwitchesTheTutorialOff()
 	{
 		MenuMaster.returnFromGameMenu = MenuMaster.EReturnMenu.Career;
+		PlayerPrefs.SetString("default_language", "en");
 		var scene = Scenes.Started();
 
+		Assert.Equal("Injured: ", SmartLocalization.LanguageManager.Instance.GetTextValue("news_player_injured"));
 		Assert.True(scene.careerMenu.gameObject.activeSelf);
 		Assert.False(scene.mainMenu.gameObject.activeSelf || scene.quickmatchMenu.gameObject.activeSelf || scene.multiplayerMenu.gameObject.activeSelf);
 		Assert.Same(scene.mainMenu, scene.careerMenu.prevMenu);
