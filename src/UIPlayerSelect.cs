@@ -65,8 +65,8 @@ public class UIPlayerSelect : MonoBehaviourCached
 			starters.Sort(FormationPositionHelper.CurrentPositionSort);
 			reserves.Sort(FormationPositionHelper.BenchedIndexSort);
 		}
-		// Inserts the goalkeeper even when there is none, leaving a null entry at the start.
-		starters.Insert(0, goalie);
+		if (goalie != null)
+			starters.Insert(0, goalie);
 		starters.AddRange(reserves);
 		starters.AddRange(injured);
 		

@@ -136,6 +136,10 @@ public class SquadTests
 		Assert.Equal(new[] { keeper, forward, back, benchOne, benchTwo, sentOff, injured }, Rows().Select((r) => r.playerData));
 		scene.playerSelect.Setup(players, null, null, false, false);
 		Assert.Equal(new[] { keeper, back, forward, benchOne, benchTwo, sentOff, injured }, Rows().Select((r) => r.playerData));
+
+		keeper.DynamicInfo.IsInjured = true;
+		scene.playerSelect.Setup(players, null, null, true, false);
+		Assert.Equal(new[] { forward, back, benchOne, benchTwo, keeper, sentOff, injured }, Rows().Select((r) => r.playerData));
 	}
 
 	[Fact]
