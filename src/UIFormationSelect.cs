@@ -46,7 +46,7 @@ public class UIFormationSelect : MonoBehaviour
 	{
 		if (button == null)
 		{
-			button = Instantiate(firstButton) as UIFormationSelectButton;
+			button = Instantiate(firstButton);
 			button.rectTransform.SetParent(transform);
 			button.transform.localScale = Vector3.one;
 		}

@@ -80,7 +80,7 @@ public class UIPlayerSelect : MonoBehaviourCached
 			// Create new row UI
 			if (row == null)
 			{
-				row = Instantiate(firstRow) as UIPlayerSelectRow;
+				row = Instantiate(firstRow);
 				row.rectTransform.SetParent(transform);
 				row.transform.localScale = Vector3.one;
 				row.gameObjectCached.SetActive(true);

@@ -25,7 +25,7 @@ public class UIWeekResultGroup : MonoBehaviourCached
 		{
 			if (row == null)
 			{
-				row = Instantiate(firstRow) as UICareerResultRow;
+				row = Instantiate(firstRow);
 				row.rectTransform.SetParent(transform);
 				row.transform.localScale = Vector3.one;
 				row.gameObjectCached.SetActive(true);

@@ -62,7 +62,7 @@ public class UIWeekResults : MonoBehaviourCached
 			// Create new group UI
 			if (group == null)
 			{
-				group = Instantiate(firstRow) as UIWeekResultGroup;
+				group = Instantiate(firstRow);
 				group.rectTransform.SetParent(rowParent);
 				group.transform.localScale = Vector3.one;
 				group.gameObjectCached.SetActive(true);

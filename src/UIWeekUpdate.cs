@@ -48,7 +48,7 @@ public class UIWeekUpdate : MonoBehaviourCached
 		{
 			if (row == null)
 			{
-				row = Instantiate(firstRow) as Text;
+				row = Instantiate(firstRow);
 				row.rectTransform.SetParent(rowParent);
 				row.transform.localScale = Vector3.one;
 				row.gameObject.SetActive(true);
