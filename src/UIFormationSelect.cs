@@ -21,7 +21,6 @@ public class UIFormationSelect : MonoBehaviour
 		for (int i = 1; i < transform.childCount; ++i)
 			UnityEngine.Object.Destroy(transform.GetChild(i).gameObject);
 		
-		var starterButton = firstButton;
 		// The team's default formation always goes on the reused first button, so it is listed
 		// first and starts selected.
 		AddButton(firstButton, teamData.defaultFormation, false);
@@ -39,7 +38,7 @@ public class UIFormationSelect : MonoBehaviour
 		// Only the visuals are set for the starting selection; OnSelected is not raised during
 		// Setup.
 		selectedButton = allButtons[0];
-		starterButton.Select(true);
+		firstButton.Select(true);
 	}
 
 	void AddButton(UIFormationSelectButton button, FormationData.EFormationType type, bool inverseColors)
